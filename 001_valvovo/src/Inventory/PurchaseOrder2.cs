@@ -3,7 +3,6 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Data;
 using System.Windows.Forms;
-using DevComponents.DotNetBar;
 using valvovo;
 namespace valvovo.Inventory
 {

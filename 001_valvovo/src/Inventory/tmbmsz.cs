@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 using System.Data.SqlClient;
-using valvovo.DAL;
 namespace valvovo.Inventory
 {
 	/// <summary>
