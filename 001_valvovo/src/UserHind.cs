@@ -72,6 +72,13 @@ namespace valvovo
             {
                 dgv.Columns[i].DataPropertyName = dgv.Columns[i].ToolTipText.Trim();
             }
+            //已设数据源时重新设置，使列绑定对已有的行生效(Mono不随DataPropertyName的改变重新取值)
+            if (dgv.DataSource != null)
+            {
+                object source = dgv.DataSource;
+                dgv.DataSource = null;
+                dgv.DataSource = source;
+            }
         }
         /// <summary>
         /// 格式化日期为字符串
