@@ -19,22 +19,22 @@ static class Dialogs
     }
 
     /// <summary>
-    /// Runs the action; each modal window that opens meanwhile is handed to answer, which closes it.
-    /// Returns the texts of those windows in the order they opened.
+    /// Runs the action; each modal window that opens meanwhile is handed to answered until it returns true, having
+    /// posted its answer to the window's thread (form.BeginInvoke). Returns the windows' texts in the order they opened.
     /// </summary>
-    public static List<string> Run(Action action, Action<Form> answer)
+    public static List<string> Run(Action action, Func<Form, bool> answered)
     {
         List<string> texts = new List<string>();
-        HashSet<Form> answered = new HashSet<Form>();
+        HashSet<Form> seen = new HashSet<Form>(), done = new HashSet<Form>();
         Timer timer = new Timer { Interval = 50 };
         timer.Tick += (s, e) =>
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (form.Modal && form.Visible && answered.Add(form))
+                if (form.Modal && form.Visible && !done.Contains(form))
                 {
-                    texts.Add(TextOf(form));
-                    form.BeginInvoke((Action)(() => answer(form)));
+                    if (seen.Add(form)) texts.Add(TextOf(form));
+                    if (answered(form)) done.Add(form);
                 }
             }
         };
@@ -48,6 +48,16 @@ static class Dialogs
             timer.Dispose();
         }
         return texts;
+    }
+
+    /// <summary>Runs the action and answers each modal window at once.</summary>
+    public static List<string> Run(Action action, Action<Form> answer)
+    {
+        return Run(action, form =>
+        {
+            form.BeginInvoke(answer, form);
+            return true;
+        });
     }
 
     /// <summary>Runs the action and closes each message box that opens with OK.</summary>

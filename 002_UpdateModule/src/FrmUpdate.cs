@@ -74,6 +74,7 @@ namespace UpdateModule
 		private void UpdateError()
 		{
 			UpdateOnError(null,null);
+			btnCancel.Enabled=false;//下载已停止，关闭窗体而不是取消
 			this.Close();
 		}
 		private void UpdateComplete()

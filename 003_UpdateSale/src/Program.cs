@@ -48,10 +48,11 @@ namespace UpdateSale
             u.SavePath = System.Windows.Forms.Application.StartupPath;
             u.WindowText = "示例软件升级程序";
             u.BufferSize = 2048000;
+            u.UpdateComplete += new UpdateModule.UpdateClass.UpdateCompleteHandler(update_UpdateComplete);
             u.StartUpdate();
         }
         //当更新完成
-        void update_UpdateComplete()
+        static void update_UpdateComplete(object sender, UpdateModule.UpdateEventArgs e)
         {
             System.Windows.Forms.MessageBox.Show("升级成功");
         }
