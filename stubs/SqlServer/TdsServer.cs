@@ -311,7 +311,6 @@ namespace SqlServerStandIn
                     {
                         case 0: return null;
                         case 1: return (long)Byte();
-                        case 2: return (long)(short)UShort();
                         case 4: return (long)Int();
                         default: return (long)(uint)Int() | (long)Int() << 32;
                     }
@@ -320,20 +319,14 @@ namespace SqlServerStandIn
                     return Byte() == 0 ? null : (object)(Byte() != 0);
                 case 0x6D: // FLTN
                     Byte();
-                    int floatLength = Byte();
-                    if (floatLength == 0) return null;
-                    return floatLength == 4 ? BitConverter.ToSingle(Bytes(4), 0) : BitConverter.ToDouble(Bytes(8), 0);
+                    return Byte() == 0 ? null : (object)BitConverter.ToDouble(Bytes(8), 0);
                 case 0x6E: // MONEYN: high then low half of value x 10000
                     Byte();
-                    int moneyLength = Byte();
-                    if (moneyLength == 0) return null;
-                    long money = moneyLength == 4 ? Int() : (long)Int() << 32 | (uint)Int();
-                    return money / 10000m;
-                case 0x6F: // DATETIMN: days since 1900, then 1/300 s (or minutes for smalldatetime)
+                    if (Byte() == 0) return null;
+                    return ((long)Int() << 32 | (uint)Int()) / 10000m;
+                case 0x6F: // DATETIMN: days since 1900, then 1/300 s
                     Byte();
-                    int dateLength = Byte();
-                    if (dateLength == 0) return null;
-                    if (dateLength == 4) return new DateTime(1900, 1, 1).AddDays(UShort()).AddMinutes(UShort());
+                    if (Byte() == 0) return null;
                     return new DateTime(1900, 1, 1).AddDays(Int()).AddMilliseconds(Math.Round((uint)Int() / 0.3));
                 case 0x6A:
                 case 0x6C: // DECIMALN, NUMERICN: sign byte (0 negative), little-endian magnitude
@@ -364,8 +357,7 @@ namespace SqlServerStandIn
                         text = length == 0xFFFF ? null : Bytes(length);
                     }
                     return text == null ? null : Decode(type, collation, text);
-                case 0x23:
-                case 0x63: // TEXT, NTEXT
+                case 0x63: // NTEXT (a statement over 4000 characters)
                     Int();
                     byte[] textCollation = Bytes(5);
                     int textLength = Int();
@@ -523,8 +515,6 @@ namespace SqlServerStandIn
                 case "bit": type = BitN; size = 1; break;
                 case "money": type = MoneyN; size = 8; break;
                 case "datetime": type = DateTimeN; size = 8; break;
-                case "real":
-                case "float": type = FltN; size = 8; break;
                 case "decimal":
                 case "numeric":
                     type = DecimalN;
