@@ -70,7 +70,7 @@ namespace SqlServerStandIn
         const byte Done = 0xFD, DoneProc = 0xFE, DoneInProc = 0xFF;
         const ushort DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttention = 0x20;
         // Chinese_PRC_CI_AS: the client then sends CHAR/VARCHAR parameters in code page 936
-        static readonly byte[] Collation = { 0x04, 0x08, 0xD0, 0x00, 0x00 };
+        internal static readonly byte[] Collation = { 0x04, 0x08, 0xD0, 0x00, 0x00 };
 
         readonly Stream stream;
         readonly Database database;
@@ -498,7 +498,6 @@ namespace SqlServerStandIn
     class Column
     {
         const byte IntN = 0x26, BitN = 0x68, DecimalN = 0x6A, FltN = 0x6D, MoneyN = 0x6E, DateTimeN = 0x6F, NVarChar = 0xE7;
-        static readonly byte[] Collation = { 0x04, 0x08, 0xD0, 0x00, 0x00 };
         readonly byte type;
         readonly byte size;
         readonly byte precision;
@@ -547,7 +546,7 @@ namespace SqlServerStandIn
             if (type == NVarChar)
             {
                 w.Write((ushort)8000);
-                w.Write(Collation);
+                w.Write(Session.Collation);
                 return;
             }
             w.Write(size);
