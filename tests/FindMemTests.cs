@@ -98,11 +98,14 @@ public class FindMemTests : IDisposable
     [Fact]
     public void AddMemberSavesOneThatSearchFinds()
     {
+        Form shown = null;
         Assert.Equal(new[] { "增加会员" }, Menu("增加会员", edit =>
         {
+            shown = edit;
             Fill(edit, "FM04", "新会员", "10", "12.5");
             Dialogs.Press(edit, "保存");
         }));
+        Assert.True(shown.IsDisposed);
         Assert.Empty(Search("FM04"));
         Assert.Equal(new[] { "新会员" }, GridNames());
         Member saved = new Member();
@@ -119,13 +122,16 @@ public class FindMemTests : IDisposable
         AddMember("FM05", "修改前");
         Search("FM05");
         string shown = null;
+        Form dialog = null;
         Assert.Equal(new[] { "修改会员" }, Menu("修改会员", edit =>
         {
+            dialog = edit;
             shown = edit.Controls["txtCardId"].Text + "|" + edit.Controls["txtName"].Text;
             edit.Controls["txtName"].Text = "修改后";
             Dialogs.Press(edit, "保存");
         }));
         Assert.Equal("FM05|修改前", shown);
+        Assert.True(dialog.IsDisposed);
         Assert.Equal(new[] { "修改后" }, GridNames());
     }
 

@@ -312,6 +312,7 @@ namespace valvovo
         {
             MemberEditForm pform = new MemberEditForm();
             pform.ShowDialog();   
+            pform.Dispose();
         }
 
         private void 修改会员ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -323,6 +324,7 @@ namespace valvovo
             }
             MemberEditForm pform = new MemberEditForm(Convert.ToInt32(MemberGrid.CurrentRow.Cells[0].Value));
              pform.ShowDialog();
+             pform.Dispose();
 
              string key = textBox1.Text.Replace("'", "''");
              string strWhere = " membername='" + key + "' or lxdh='" + key + "'  or card_id='" + key + "' ";
