@@ -85,24 +85,27 @@ public class DataClassTests
     [Fact]
     public void InventoryItemTakesQuantityOffOneWarehouse()
     {
-        new InventoryItem { ProductCode = "K1", StockQuantity = 10, CostPrice = 20m, WarehouseName = "总仓" }.Add();
-        new InventoryItem { ProductCode = "K1", StockQuantity = 5, CostPrice = 20m, WarehouseName = "分店" }.Add();
+        // Product codes run to 20 characters; one longer than 10 is looked up whole
+        new InventoryItem { ProductCode = "KU2024000001", StockQuantity = 10, CostPrice = 20m, WarehouseName = "总仓" }.Add();
+        new InventoryItem { ProductCode = "KU2024000001", StockQuantity = 5, CostPrice = 20m, WarehouseName = "分店" }.Add();
         InventoryItem item = new InventoryItem();
-        item.UpdateSL("K1", "总仓", 3);
+        item.UpdateSL("KU2024000001", "总仓", 3);
         Assert.Equal(new[] { "分店:5", "总仓:7" },
-            Rows(item.GetList("spbm='K1' order by ckmc")).Select(r => r["ckmc"] + ":" + r["kcsl"]).OrderBy(s => s));
-        Assert.True(item.Exists("K1", "分店"));
-        item.DeleteAll("分店");
-        Assert.False(item.Exists("K1", "分店"));
+            Rows(item.GetList("spbm='KU2024000001' order by ckmc")).Select(r => r["ckmc"] + ":" + r["kcsl"]).OrderBy(s => s));
 
-        InventoryItem read = new InventoryItem("K1");
+        InventoryItem read = new InventoryItem("KU2024000001");
         Assert.Equal(new object[] { 7, 20m, "总仓" }, new object[] { read.StockQuantity, read.CostPrice, read.WarehouseName });
         read.LatestPurchasePrice = 18.5m;
         read.Update();
-        item.UpdateSpbm("K1", "K2");
-        Assert.Equal(18.5m, new InventoryItem("K2").LatestPurchasePrice);
-        item.Delete("K2");
-        Assert.Empty(Rows(item.GetList("spbm in ('K1','K2')")));
+        Assert.Equal(new[] { "分店:5", "总仓:7" },
+            Rows(item.GetList("spbm='KU2024000001'")).Select(r => r["ckmc"] + ":" + r["kcsl"]).OrderBy(s => s));
+        Assert.True(item.Exists("KU2024000001", "分店"));
+        item.DeleteAll("分店");
+        Assert.False(item.Exists("KU2024000001", "分店"));
+        item.UpdateSpbm("KU2024000001", "KU2024000002");
+        Assert.Equal(18.5m, new InventoryItem("KU2024000002").LatestPurchasePrice);
+        item.Delete("KU2024000002");
+        Assert.Empty(Rows(item.GetList("spbm like 'KU2024%'")));
     }
 
     [Fact]
@@ -139,36 +142,38 @@ public class DataClassTests
     [Fact]
     public void ProductInfo()
     {
-        ProductInfo product = new ProductInfo { ProductCode = "P1", Brand = "品牌甲", StyleNumber = "K100", Category = "上衣",
+        ProductInfo product = new ProductInfo { ProductCode = "SP2024000001", Brand = "品牌甲", StyleNumber = "K100", Category = "上衣",
             Maker = "红", Series = "春", Gender = "女", Season = "春季", Year = "2024", Description = "衬衫", RetailPrice = 199m, PurchasePrice = 80m };
         Assert.Equal(1, product.Add());
-        ProductInfo read = new ProductInfo("P1");
+        ProductInfo read = new ProductInfo("SP2024000001");
         Assert.Equal(new object[] { "品牌甲", "上衣", "2024", "衬衫", 199m, 80m },
             new object[] { read.Brand, read.Category, read.Year, read.Description, read.RetailPrice, read.PurchasePrice });
-        read.ProductCode = "P2";
-        read.Update("P1");
-        Assert.False(read.Exists("P1"));
-        read.UpdatePurchasePrice("P2", 75.5m);
-        Assert.Equal(75.5m, new ProductInfo("P2").PurchasePrice);
-        Assert.Single(Rows(read.GetList("spbm='P2'")));
-        read.Delete("P2");
-        Assert.False(read.Exists("P2"));
+        read.ProductCode = "SP2024000002";
+        read.Update("SP2024000001");
+        Assert.False(read.Exists("SP2024000001"));
+        Assert.True(read.Exists("SP2024000002"));
+        read.UpdatePurchasePrice("SP2024000002", 75.5m);
+        Assert.Equal(75.5m, new ProductInfo("SP2024000002").PurchasePrice);
+        Assert.Single(Rows(read.GetList("spbm='SP2024000002'")));
+        read.Delete("SP2024000002");
+        Assert.False(read.Exists("SP2024000002"));
+        Assert.Empty(Rows(read.GetList("spbm like 'SP2024%'")));
     }
 
     [Fact]
     public void PurchaseOrder()
     {
-        new PurchaseOrder { OrderNumber = "CG1", SupplierId = 3, SupplierName = "供货商甲", WarehouseName = "总仓", PurchaseDate = Day,
+        new PurchaseOrder { OrderNumber = "CG2024000001", SupplierId = 3, SupplierName = "供货商甲", WarehouseName = "总仓", PurchaseDate = Day,
             PayableAmount = 1000m, PaidAmount = 800m, Quantity = 12, Buyer = "采购员", Status = 1, Operator = "张三" }.Add();
-        PurchaseOrder read = new PurchaseOrder("CG1");
+        PurchaseOrder read = new PurchaseOrder("CG2024000001");
         Assert.Equal(new object[] { 3, "供货商甲", Day, 1000m, 800m, 12, 1 },
             new object[] { read.SupplierId, read.SupplierName, read.PurchaseDate, read.PayableAmount, read.PaidAmount, read.Quantity, read.Status });
         read.PaidAmount = 1000m;
         read.Update();
-        Assert.Equal(1000m, new PurchaseOrder("CG1").PaidAmount);
-        Assert.Single(Rows(read.GetList("cgdh='CG1'")));
-        read.Delete("CG1");
-        Assert.Empty(Rows(read.GetList("cgdh='CG1'")));
+        Assert.Equal(1000m, new PurchaseOrder("CG2024000001").PaidAmount);
+        Assert.Single(Rows(read.GetList("cgdh='CG2024000001'")));
+        read.Delete("CG2024000001");
+        Assert.Empty(Rows(read.GetList("cgdh='CG2024000001'")));
     }
 
     [Fact]
@@ -189,7 +194,7 @@ public class DataClassTests
     public void SalesDetail()
     {
         new SalesDetail { SalesNo = "XS1", SalesDate = Day, ProductCode = "S1", RetailPrice = 100m, DiscountRate = 0.85m, Quantity = 2,
-            Amount = 170m, ActualAmount = 170m, card_id = "C9", WarehouseName = "总仓", OriginalSalesDate = Day, SalesClerk = "营业员" }.Add();
+            Amount = 170m, ActualAmount = 170m, card_id = "C9", WarehouseName = "总仓", SalesClerk = "营业员" }.Add();
         SalesDetail read = new SalesDetail("XS1");
         Assert.Equal(new object[] { Day, "S1", 0.85m, 2, 170m, "C9" },
             new object[] { read.SalesDate, read.ProductCode, read.DiscountRate, read.Quantity, read.ActualAmount, read.card_id });
@@ -239,14 +244,14 @@ public class DataClassTests
     [Fact]
     public void TransferDetail()
     {
-        new TransferDetail { TransferNo = "DB1", ProductCode = "T1", RetailPrice = 50m, Quantity = 4, Amount = 200m, Remark = "换季" }.Add();
+        new TransferDetail { TransferNo = "DB1", ProductCode = "TS2024000001", RetailPrice = 50m, Quantity = 4, Amount = 200m, Remark = "换季" }.Add();
         new TransferDetail { TransferNo = "DB1", ProductCode = "T2", RetailPrice = 60m, Quantity = 1, Amount = 60m }.Add();
-        TransferDetail read = new TransferDetail("DB1", "T1");
+        TransferDetail read = new TransferDetail("DB1", "TS2024000001");
         Assert.Equal(new object[] { 50m, 4, 200m, "换季" }, new object[] { read.RetailPrice, read.Quantity, read.Amount, read.Remark });
         read.Quantity = 5;
         read.Update();
-        Assert.Equal(5, new TransferDetail("DB1", "T1").Quantity);
-        read.Delete("DB1", "T1");
+        Assert.Equal(5, new TransferDetail("DB1", "TS2024000001").Quantity);
+        read.Delete("DB1", "TS2024000001");
         Assert.Equal(new[] { "T2" }, Rows(read.GetList("dbdh='DB1'")).Select(r => (string)r["spbm"]));
         read.DeleteD("DB1");
         Assert.Empty(Rows(read.GetList("dbdh='DB1'")));
@@ -255,19 +260,19 @@ public class DataClassTests
     [Fact]
     public void TransferOrderTakesEffect()
     {
-        new TransferOrder { TransferNo = "DD1", TransferDate = Day, SourceWarehouse = "总仓", TargetWarehouse = "分店", Quantity = 4, Amount = 200m, Handler = "李四" }.Add();
+        new TransferOrder { TransferNo = "DB2024000001", TransferDate = Day, SourceWarehouse = "总仓", TargetWarehouse = "分店", Quantity = 4, Amount = 200m, Handler = "李四" }.Add();
         new TransferOrder { TransferNo = "DD2", TransferDate = Day, SourceWarehouse = "总仓", TargetWarehouse = "分店" }.Add();
-        TransferOrder read = new TransferOrder("DD1");
+        TransferOrder read = new TransferOrder("DB2024000001");
         Assert.Equal(new object[] { Day, "总仓", "分店", 4, 200m, 0 },
             new object[] { read.TransferDate, read.SourceWarehouse, read.TargetWarehouse, read.Quantity, read.Amount, read.Status });
         read.Remark = "已发货";
         read.Update();
-        read.shengxiao("DD1", 1);
-        read = new TransferOrder("DD1");
+        read.shengxiao("DB2024000001", 1);
+        read = new TransferOrder("DB2024000001");
         Assert.Equal(new object[] { "已发货", 1 }, new object[] { read.Remark, read.Status });
         Assert.Equal(0, new TransferOrder("DD2").Status);
-        read.Delete("DD1");
-        Assert.Equal(new[] { "DD2" }, Rows(read.GetList("dbdh in ('DD1','DD2')")).Select(r => (string)r["dbdh"]));
+        read.Delete("DB2024000001");
+        Assert.Equal(new[] { "DD2" }, Rows(read.GetList("dbdh in ('DB2024000001','DD2')")).Select(r => (string)r["dbdh"]));
     }
 
     [Fact]

@@ -61,9 +61,11 @@ public class UserHindTests
         Assert.Equal(new[] { "商品编码\tpp", "A001\t品牌甲 ", "A002\t品牌乙" }, ReadAndDelete(file));
         Assert.StartsWith("未安装Excel无法显示", Assert.Single(messages));
 
-        UserHind.ExportDataGridViewToExcel(new ArrayList { "盘点表 ", "示例门店" }, grid, new ArrayList { "合计", "2" });
-        Assert.Equal(new[] { "", "盘点表\t示例门店", "商品编码\t品牌", "A001\t品牌甲", "A002\t品牌乙", "", "合计\t2" },
-            ReadAndDelete(Application.StartupPath + grid.Name));
+        // A grid that lets the user add rows ends with an empty row
+        grid.AllowUserToAddRows = true;
+        Assert.Empty(Dialogs.Run(() => UserHind.ExportDataGridViewToExcel(new ArrayList { "盘点表 ", "示例门店" }, grid, new ArrayList { "合计", "2" })));
+        Assert.Equal(new[] { "", "盘点表\t示例门店", "商品编码\t品牌", "A001\t品牌甲", "A002\t品牌乙", "\t", "", "合计\t2" },
+            ReadAndDelete(Path.Combine(excel, "dgvStock.xls")));
         if (made)
         {
             Directory.Delete(excel);

@@ -13,9 +13,9 @@ namespace valvovo
 
         private static Regex RegNumber = new Regex("^[0-9]+$");
         private static Regex RegNumberSign = new Regex("^[+-]?[0-9]+$");
-        private static Regex RegDecimal = new Regex("^[0-9]+[.]?[0-9]+$");
-        private static Regex RegDecimalSign = new Regex("^[+-]?[0-9]+[.]?[0-9]+$");
-        private static Regex RegEmail = new Regex(@"^[\w-]+@[\w-]+\.(com|net|org|edu|mil|tv|biz|info)$");
+        private static Regex RegDecimal = new Regex("^[0-9]+([.][0-9]+)?$");
+        private static Regex RegDecimalSign = new Regex("^[+-]?[0-9]+([.][0-9]+)?$");
+        private static Regex RegEmail = new Regex(@"^[\w-]+(\.[\w-]+)*@([\w-]+\.)+[A-Za-z]{2,}$");
         private static Regex RegCHZN = new Regex("[\u4e00-\u9fa5]");
 
         #endregion

@@ -86,12 +86,12 @@ namespace valvovo
         public static string  DataFomatStr()
         {
             string  dtstr = "";
-            dtstr = System.DateTime.Now.ToString("yyyyMMddhhmmssdd");
+            dtstr = System.DateTime.Now.ToString("yyyyMMddHHmmssff");
             return dtstr;
         }
         public static void ExportDataGridViewToExcel(System.Collections.ArrayList Head, System.Windows.Forms.DataGridView dataGridview1, System.Collections.ArrayList Foot)
         {
-            System.IO.FileStream objFileStream = new System.IO.FileStream(System.Windows.Forms.Application.StartupPath + dataGridview1.Name, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
+            System.IO.FileStream objFileStream = new System.IO.FileStream(System.Windows.Forms.Application.StartupPath + "\\Excel\\" + dataGridview1.Name + ".xls", System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
             System.IO.StreamWriter objStreamWriter = new System.IO.StreamWriter(objFileStream, System.Text.Encoding.GetEncoding("gb2312"));
             //写标题
             string strLine = "";
@@ -129,7 +129,7 @@ namespace valvovo
                         if (j > 0)
                             strLine = strLine + "\t";
 
-                        strLine = strLine + dataGridview1.Rows[k].Cells[j].Value.ToString(); //Excel表格内容
+                        strLine = strLine + Convert.ToString(dataGridview1.Rows[k].Cells[j].Value); //Excel表格内容
                     }
                     objStreamWriter.WriteLine(strLine);//写数据
                 }
@@ -148,8 +148,9 @@ namespace valvovo
                 objStreamWriter.Close();
                 objFileStream.Close();
             }
-            catch
+            catch (System.Exception e)
             {
+                System.Windows.Forms.MessageBox.Show("导出失败" + e.Message, "提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question);
                 return;
 
             }
@@ -194,7 +195,7 @@ namespace valvovo
                         if (j > 0)
                             strLine = strLine + "\t";
 
-                        strLine = strLine + dataGridview1.Rows[k].Cells[j].Value.ToString(); //Excel表格内容
+                        strLine = strLine + Convert.ToString(dataGridview1.Rows[k].Cells[j].Value); //Excel表格内容
                     }
                     objStreamWriter.WriteLine(strLine);//写数据
                 }

@@ -66,7 +66,7 @@ namespace valvovo.Inventory
 			strSql.Append(" FROM kcsp ");
 			strSql.Append(" where spbm=@spbm ");
 			SqlParameter[] parameters = {
-					new SqlParameter("@spbm", SqlDbType.Char,10)			};
+					new SqlParameter("@spbm", SqlDbType.Char,20)			};
 			parameters[0].Value = spbm;
 
 			DataSet ds=DbHelperSQL.Query(strSql.ToString(),parameters);
@@ -104,8 +104,8 @@ namespace valvovo.Inventory
 			strSql.Append("select count(1) from kcsp");
 			strSql.Append(" where spbm=@spbm and ckmc=@ckmc ");
 			SqlParameter[] parameters = {
-					new SqlParameter("@spbm", SqlDbType.Char,10),
-                    new SqlParameter("@ckmc",SqlDbType.Char,10)};
+					new SqlParameter("@spbm", SqlDbType.Char,20),
+                    new SqlParameter("@ckmc",SqlDbType.NChar,20)};
 			parameters[0].Value = spbm;
             parameters[1].Value = ckmc;
 			return DbHelperSQL.Exists(strSql.ToString(),parameters);
@@ -184,7 +184,7 @@ namespace valvovo.Inventory
 			strSql.Append("kcje=@kcje,");
 			strSql.Append("ckmc=@ckmc,");
 			strSql.Append("zxjhj=@zxjhj");
-			strSql.Append(" where spbm=@spbm ");
+			strSql.Append(" where spbm=@spbm and ckmc=@ckmc ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@spbm", SqlDbType.Char,20),
 					new SqlParameter("@cbdj", SqlDbType.Money,8),
@@ -212,7 +212,7 @@ namespace valvovo.Inventory
 			strSql.Append("delete from kcsp ");
 			strSql.Append(" where spbm=@spbm ");
 			SqlParameter[] parameters = {
-					new SqlParameter("@spbm", SqlDbType.Char,10)			};
+					new SqlParameter("@spbm", SqlDbType.Char,20)			};
 			parameters[0].Value = spbm;
 
 			DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);

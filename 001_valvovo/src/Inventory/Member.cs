@@ -181,7 +181,7 @@ namespace valvovo.Inventory
             object obj = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
             if (obj == null)
             {
-                return 1;
+                return 0;
             }
             else
             {

@@ -161,7 +161,7 @@ namespace valvovo.Inventory
 			strSql.Append(" FROM spxx ");
 			strSql.Append(" where spbm=@spbm ");
 			SqlParameter[] parameters = {
-					new SqlParameter("@spbm", SqlDbType.Char,10)			};
+					new SqlParameter("@spbm", SqlDbType.Char,20)			};
 			parameters[0].Value = spbm;
 
 
@@ -335,7 +335,7 @@ namespace valvovo.Inventory
 			strSql.Append("select count(1) from spxx");
 			strSql.Append(" where spbm=@spbm ");
 			SqlParameter[] parameters = {
-					new SqlParameter("@spbm", SqlDbType.Char,10)			};
+					new SqlParameter("@spbm", SqlDbType.Char,20)			};
 			parameters[0].Value = spbm;
 
 			return DbHelperSQL.Exists(strSql.ToString(),parameters);
@@ -352,7 +352,7 @@ namespace valvovo.Inventory
 			strSql.Append("delete from spxx ");
 			strSql.Append(" where spbm=@spbm ");
 			SqlParameter[] parameters = {
-					new SqlParameter("@spbm", SqlDbType.Char,10)			};
+					new SqlParameter("@spbm", SqlDbType.Char,20)			};
 			parameters[0].Value = spbm;
 
 			DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);

@@ -91,7 +91,7 @@ namespace valvovo.Inventory
             strSql.Append(" FROM cgd ");
             strSql.Append(" where cgdh=@cgdh ");
             SqlParameter[] parameters = {
-					new SqlParameter("@cgdh", SqlDbType.NChar,10)			};
+					new SqlParameter("@cgdh", SqlDbType.NChar,20)			};
             parameters[0].Value = cgdh;
 
             DataSet ds = DbHelperSQL.Query(strSql.ToString(), parameters);
@@ -229,7 +229,7 @@ namespace valvovo.Inventory
             strSql.Append("delete from cgd ");
             strSql.Append(" where cgdh=@cgdh ");
             SqlParameter[] parameters = {
-					new SqlParameter("@cgdh", SqlDbType.NChar,10)			};
+					new SqlParameter("@cgdh", SqlDbType.NChar,20)			};
             parameters[0].Value = cgdh;
 
             DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);

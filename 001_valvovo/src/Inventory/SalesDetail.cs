@@ -355,7 +355,7 @@ namespace valvovo.Inventory
             parameters[15].Value = StatusFlag;
             parameters[16].Value = WarehouseName;
             parameters[17].Value = OriginalSalesNo;
-            parameters[18].Value = OriginalSalesDate;
+            parameters[18].Value = OriginalSalesDate == DateTime.MinValue ? (object)DBNull.Value : OriginalSalesDate;
             parameters[19].Value = SalesClerk;
             parameters[20].Value = Cashier;
             parameters[21].Value = remark;
@@ -448,7 +448,7 @@ namespace valvovo.Inventory
             parameters[15].Value = StatusFlag;
             parameters[16].Value = WarehouseName;
             parameters[17].Value = OriginalSalesNo;
-            parameters[18].Value = OriginalSalesDate;
+            parameters[18].Value = OriginalSalesDate == DateTime.MinValue ? (object)DBNull.Value : OriginalSalesDate;
             parameters[19].Value = SalesClerk;
             parameters[20].Value = Cashier;
             parameters[21].Value = remark;

@@ -54,7 +54,7 @@ namespace valvovo.Inventory
             strSql.Append(" where dbdh=@dbdh and spbm=@spbm ");
             SqlParameter[] parameters = {
 					new SqlParameter("@dbdh", SqlDbType.NVarChar,50),
-					new SqlParameter("@spbm", SqlDbType.Char,10)			};
+					new SqlParameter("@spbm", SqlDbType.Char,20)			};
             parameters[0].Value = transferNo;
             parameters[1].Value = productCode;
 

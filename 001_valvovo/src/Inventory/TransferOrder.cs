@@ -87,7 +87,7 @@ namespace valvovo.Inventory
             strSql.Append(" FROM dbd ");
             strSql.Append(" where dbdh=@dbdh ");
             SqlParameter[] parameters = {
-					new SqlParameter("@dbdh", SqlDbType.NChar,10)			};
+					new SqlParameter("@dbdh", SqlDbType.NVarChar,50)			};
             parameters[0].Value = dbdh;
 
             DataSet ds = DbHelperSQL.Query(strSql.ToString(), parameters);
