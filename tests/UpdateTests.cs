@@ -99,6 +99,33 @@ public class UpdateTests : IDisposable
     }
 
     [Fact]
+    public void AFileCutShortRaisesUpdateError()
+    {
+        // A server that announces more bytes than it sends and then ends the connection
+        TcpListener cut = new TcpListener(IPAddress.Loopback, 0);
+        cut.Start();
+        new System.Threading.Thread(() =>
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                using (Socket client = cut.AcceptSocket())
+                {
+                    client.Receive(new byte[4096]);
+                    client.Send(System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: 100000\r\n\r\n" + new string('x', 1000)));
+                    client.Shutdown(SocketShutdown.Send);
+                }
+            }
+        }) { IsBackground = true }.Start();
+        UpdateClass update = Update("valvovo.exe");
+        update.RemoteUrl = "http://127.0.0.1:" + ((IPEndPoint)cut.LocalEndpoint).Port + "/app/";
+        var texts = Dialogs.Run(() => update.StartUpdate(), ConfirmWhenDone);
+        cut.Stop();
+        Assert.Equal(2, texts.Count);
+        Assert.StartsWith("下载文件：valvovo.exe发生错误。", texts[1]);
+        Assert.Equal(new[] { 0, 1 }, new[] { completed, failed });
+    }
+
+    [Fact]
     public void MissingParametersStartNoDownloadAndSayWhatIsMissing()
     {
         Assert.Equal(new[] { "没有提供下载文件。\n没有提供下载地址。\n没有提供存储路径。\n" }, Dialogs.Run(() => new UpdateClass().StartUpdate()));

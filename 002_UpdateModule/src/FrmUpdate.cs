@@ -127,13 +127,14 @@ namespace UpdateModule
 		{
 			string remoteFile=_remoteUrl+fileName;
 			string saveFile=_savePath+fileName;
+			System.Net.WebResponse rep=null;
 			try
 			{
 				if (_savePath!="")
 				{
 					int fileSize;
 					System.Net.WebRequest req=System.Net.WebRequest.Create(remoteFile);
-					System.Net.WebResponse rep=req.GetResponse();
+					rep=req.GetResponse();
 
 					fileSize=(int)rep.ContentLength;
 					UpdateProgressMaximumInvoke upmi=new UpdateProgressMaximumInvoke(this.UpdateProgressMaximum);
@@ -162,6 +163,10 @@ namespace UpdateModule
 					{
 						Application.DoEvents();
 						fileBuffer=br.ReadBytes(fileBuffer.Length);
+						if (fileBuffer.Length==0)
+						{
+							throw new System.IO.EndOfStreamException("服务器返回的数据不完整。");
+						}
 						fs.Write(fileBuffer,0,fileBuffer.Length);
 						fs.Flush();
 						currentSize+=fileBuffer.Length;
@@ -186,8 +191,9 @@ namespace UpdateModule
 				}
 				else{return false;}
 			}
-			catch(System.Net.WebException e)
+			catch(Exception e) when (e is System.Net.WebException || e is System.IO.IOException)
 			{
+				if (rep!=null) rep.Close();
 				MessageBox.Show("下载文件："+fileName+"发生错误。\n"+e.Message,"错误信息",MessageBoxButtons.OK,MessageBoxIcon.Error);
 				return false;
 			}

@@ -147,6 +147,7 @@ namespace UpdateModule
 				frmUpdate.UpdateSuccessComplete +=new EventHandler(this.UpdateOnSuccess);
 
 				frmUpdate.ShowDialog();
+				frmUpdate.Dispose();
 			}
 		}
 		/// <summary>
