@@ -16,6 +16,7 @@ namespace UpdateSale
                 foreach (System.Diagnostics.Process process in Processes)
                 {
                     process.Kill();
+                    process.WaitForExit();
                 }
 
             }
