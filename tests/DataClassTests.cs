@@ -177,12 +177,12 @@ public class DataClassTests
     }
 
     [Fact]
-    public void PurchaseOrder2()
+    public void cgxg()
     {
-        PurchaseOrder2 order = new PurchaseOrder2 { PurchaseNo = "CG2" };
+        cgxg order = new cgxg { PurchaseNo = "CG2" };
         order.Add();
         order.Update();
-        new PurchaseOrder2 { PurchaseNo = "CG3" }.Add();
+        new cgxg { PurchaseNo = "CG3" }.Add();
         Assert.Single(Rows(order.GetList("cgdh='CG2'")));
         order.Delete("CG2");
         Assert.Equal(new[] { "CG3" }, Rows(order.GetList("")).Select(r => (string)r["cgdh"]));

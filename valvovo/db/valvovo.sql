@@ -111,7 +111,7 @@ create table cgd (                      -- PurchaseOrder 采购单
     czy nchar(30)
 );
 
-create table cgxg (                     -- PurchaseOrder2 采购修改
+create table cgxg (                     -- cgxg 采购修改
     cgdh nvarchar(50)
 );
 

@@ -7,12 +7,12 @@ using valvovo;
 namespace valvovo.Inventory
 {
 	/// <summary>
-	/// PurchaseOrder2:实体类(属性说明自动提取数据库字段的描述信息)
+	/// cgxg:实体类(属性说明自动提取数据库字段的描述信息)
 	/// </summary>
 	[Serializable]
-	public class PurchaseOrder2
+	public class cgxg
 	{
-        public PurchaseOrder2()
+        public cgxg()
         { }
         #region Model
         private string _cgdh;
