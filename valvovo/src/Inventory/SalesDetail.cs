@@ -111,7 +111,7 @@ namespace valvovo.Inventory
             get { return _mlxs; }
         }
         
-        public string DiscountSchemeId
+        public string FranchiseeId
         {
             set { _jms_id = value; }
             get { return _jms_id; }
@@ -183,7 +183,7 @@ namespace valvovo.Inventory
             get { return _zt; }
         }
 
-        public string DiscountSchemeName
+        public string FranchiseeName
         {
             set { _jmsmc = value; }
             get { return _jmsmc; }
@@ -263,7 +263,7 @@ namespace valvovo.Inventory
                 {
                     this.ProfitRatio = decimal.Parse(ds.Tables[0].Rows[0]["mlxs"].ToString());
                 }
-                this.DiscountSchemeId = ds.Tables[0].Rows[0]["jms_id"].ToString();
+                this.FranchiseeId = ds.Tables[0].Rows[0]["jms_id"].ToString();
                 this.card_id = ds.Tables[0].Rows[0]["card_id"].ToString();
                 if (ds.Tables[0].Rows[0]["fen"].ToString() != "")
                 {
@@ -284,7 +284,7 @@ namespace valvovo.Inventory
                 this.remark = ds.Tables[0].Rows[0]["remark"].ToString();
                 this.Note = ds.Tables[0].Rows[0]["bz"].ToString();
                 this.Status = ds.Tables[0].Rows[0]["zt"].ToString();
-                this.DiscountSchemeName = ds.Tables[0].Rows[0]["jmsmc"].ToString();
+                this.FranchiseeName = ds.Tables[0].Rows[0]["jmsmc"].ToString();
                 if (ds.Tables[0].Rows[0]["dpml"].ToString() != "")
                 {
                     this.UnitGrossProfit = decimal.Parse(ds.Tables[0].Rows[0]["dpml"].ToString());
@@ -349,7 +349,7 @@ namespace valvovo.Inventory
             parameters[9].Value = ActualAmount;
             parameters[10].Value = CostPrice;
             parameters[11].Value = ProfitRatio;
-            parameters[12].Value = DiscountSchemeId;
+            parameters[12].Value = FranchiseeId;
             parameters[13].Value = card_id;
             parameters[14].Value = Points;
             parameters[15].Value = StatusFlag;
@@ -361,7 +361,7 @@ namespace valvovo.Inventory
             parameters[21].Value = remark;
             parameters[22].Value = Note;
             parameters[23].Value = Status;
-            parameters[24].Value = DiscountSchemeName;
+            parameters[24].Value = FranchiseeName;
             parameters[25].Value = UnitGrossProfit;
             parameters[26].Value = GrossProfit;
 
@@ -442,7 +442,7 @@ namespace valvovo.Inventory
             parameters[9].Value = ActualAmount;
             parameters[10].Value = CostPrice;
             parameters[11].Value = ProfitRatio;
-            parameters[12].Value = DiscountSchemeId;
+            parameters[12].Value = FranchiseeId;
             parameters[13].Value = card_id;
             parameters[14].Value = Points;
             parameters[15].Value = StatusFlag;
@@ -454,7 +454,7 @@ namespace valvovo.Inventory
             parameters[21].Value = remark;
             parameters[22].Value = Note;
             parameters[23].Value = Status;
-            parameters[24].Value = DiscountSchemeName;
+            parameters[24].Value = FranchiseeName;
             parameters[25].Value = UnitGrossProfit;
             parameters[26].Value = GrossProfit;
 
