@@ -108,8 +108,7 @@ namespace UpdateModule
 			foreach(string fileName in _fileList)
 			{
 				
-				bool bl=Download(fileName);
-				if (bl==false)
+				if (!Download(fileName))
 				{					
 					UpdateErrorInvoke updateEI=new UpdateErrorInvoke(this.UpdateError);
 					this.Invoke(updateEI);
@@ -171,7 +170,7 @@ namespace UpdateModule
 						fs.Flush();
 						currentSize+=fileBuffer.Length;
 						fileSize-=fileBuffer.Length;
-						everySize=(int)(currentSize/1024);
+						everySize=currentSize/1024;
 						this.Invoke(upi,new object[]{"正在下载文件："+fileName+"("+everySize.ToString()+"/"+totalSize.ToString()+"KB)",fileBuffer.Length});
 						if (fileSize<=0)
 						{

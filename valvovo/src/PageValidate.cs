@@ -37,8 +37,7 @@ namespace valvovo
         /// <returns>true false</returns>
         public static bool IsNumber(string inputData)
         {
-            Match m = RegNumber.Match(inputData);
-            return m.Success;
+            return RegNumber.IsMatch(inputData);
         }
 
         /// <summary>
@@ -48,8 +47,7 @@ namespace valvovo
         /// <returns>true false</returns>
         public static bool IsNumberSign(string inputData)
         {
-            Match m = RegNumberSign.Match(inputData);
-            return m.Success;
+            return RegNumberSign.IsMatch(inputData);
         }
 
         /// <summary>
@@ -59,8 +57,7 @@ namespace valvovo
         /// <returns>true false</returns>
         public static bool IsDecimal(string inputData)
         {
-            Match m = RegDecimal.Match(inputData);
-            return m.Success;
+            return RegDecimal.IsMatch(inputData);
         }
 
 
@@ -71,8 +68,7 @@ namespace valvovo
         /// <returns>true false</returns>
         public static bool IsDecimalSign(string inputData)
         {
-            Match m = RegDecimalSign.Match(inputData);
-            return m.Success;
+            return RegDecimalSign.IsMatch(inputData);
         }
 
 
@@ -83,8 +79,7 @@ namespace valvovo
         /// <returns>true false</returns>
         public static bool IsHasCHZN(string inputData)
         {
-            Match m = RegCHZN.Match(inputData);
-            return m.Success;
+            return RegCHZN.IsMatch(inputData);
         }
 
 
@@ -95,8 +90,7 @@ namespace valvovo
         /// <returns>true false</returns>
         public static bool IsEmail(string inputData)
         {
-            Match m = RegEmail.Match(inputData);
-            return m.Success;
+            return RegEmail.IsMatch(inputData);
         }
 
 

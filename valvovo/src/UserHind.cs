@@ -33,14 +33,14 @@ namespace valvovo
             byte[] arrCN = Encoding.Default.GetBytes(cnChar);
             if (arrCN.Length > 1)
             {
-                int area = (short)arrCN[0];
-                int pos = (short)arrCN[1];
+                int area = arrCN[0];
+                int pos = arrCN[1];
                 int code = (area << 8) + pos;
                 int[] areacode = { 45217, 45253, 45761, 46318, 46826, 47010, 47297, 47614, 48119, 48119, 49062, 49324, 49896, 50371, 50614, 50622, 50906, 51387, 51446, 52218, 52698, 52698, 52698, 52980, 53689, 54481 };
-                for (int i = 0; i < 26; i++)
+                for (int i = 0; i < areacode.Length; i++)
                 {
                     int max = 55290;
-                    if (i != 25) max = areacode[i + 1];
+                    if (i != areacode.Length - 1) max = areacode[i + 1];
                     if (areacode[i] <= code && code < max)
                     {
                         return Encoding.Default.GetString(new byte[] { (byte)(65 + i) });
@@ -85,9 +85,7 @@ namespace valvovo
         /// </summary>
         public static string  DataFomatStr()
         {
-            string  dtstr = "";
-            dtstr = System.DateTime.Now.ToString("yyyyMMddHHmmssff");
-            return dtstr;
+            return System.DateTime.Now.ToString("yyyyMMddHHmmssff");
         }
         public static void ExportDataGridViewToExcel(System.Collections.ArrayList Head, System.Windows.Forms.DataGridView dataGridview1, System.Collections.ArrayList Foot)
         {

@@ -301,7 +301,7 @@ namespace valvovo.Inventory
 			parameters[12].Value = PurchasePrice;
 			parameters[13].Value = Discount;
 			parameters[14].Value = CostPrice;
-			parameters[15].Value = (object)od_sptm ?? DBNull.Value;
+			parameters[15].Value = od_sptm;
 
 			DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);
 		}

@@ -248,7 +248,7 @@ namespace valvovo.Inventory
 			parameters[12].Value = PurchasePrice;
 			parameters[13].Value = TagPrice;
 			parameters[14].Value = CostPrice;
-			parameters[15].Value = (object)od_sptm ?? "";
+			parameters[15].Value = od_sptm ?? "";
 
 			return DbHelperOleDb.ExecuteSql(strSql.ToString(),parameters);
 		}
