@@ -50,10 +50,10 @@ public class StockCountTests : IDisposable
             Lines(lines.GetList("ckmc='总仓'"), "spbm", "pp", "kcsl", "pdsl", "py").OrderBy(s => s));
         Assert.Equal(new[] { "30|19" }, Lines(lines.GetListSum(""), "kcsl", "pdsl"));
         Assert.Equal(new[] { "A1|5|-5", "A1|4|-6", "B1|10|0" }.OrderBy(s => s),
-            Lines(lines.GetList1("pddh='PD1'"), "spbm", "pdsl", "yy").OrderBy(s => s));
+            Lines(lines.GetListMx("pddh='PD1'"), "spbm", "pdsl", "yy").OrderBy(s => s));
 
         lines.DeleteBytime("A1", First);
-        Assert.Equal(new[] { "A1|5", "B1|10" }, Lines(lines.GetList1(""), "spbm", "pdsl").OrderBy(s => s));
+        Assert.Equal(new[] { "A1|5", "B1|10" }, Lines(lines.GetListMx(""), "spbm", "pdsl").OrderBy(s => s));
     }
 
     [Fact]
@@ -73,9 +73,9 @@ public class StockCountTests : IDisposable
 
         Line("PD2", "C2", 1, First).Add();
         line.Delete("总仓", "C1");
-        Assert.Equal(new[] { "C2" }, Lines(line.GetList1(""), "spbm"));
+        Assert.Equal(new[] { "C2" }, Lines(line.GetListMx(""), "spbm"));
         line.DeleteAll();
-        Assert.Empty(Lines(line.GetList1(""), "spbm"));
+        Assert.Empty(Lines(line.GetListMx(""), "spbm"));
     }
 
     [Fact]

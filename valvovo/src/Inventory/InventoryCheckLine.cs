@@ -374,7 +374,7 @@ namespace valvovo.Inventory
         /// <summary>
         /// 获得单条方案商品信息数据
         /// </summary>
-        public DataSet GetList1(string strWhere)
+        public DataSet GetListMx(string strWhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select  [pddh],[spbm],[pp],[lb],[kh],[ys],[cm],[kcsl],[spms],[pdsl],pdsl-kcsl as yy,[pdsj],[py],[cbdj],[pyje],[ckmc],[kgy],[kcje],[pdje] ");
